@@ -1,8 +1,7 @@
 /*
  * Runs a chained intro in which each tween's oncomplete starts the next step. The three title
  * parts scale in one after another, then the hat animation plays, and when it ends the main menu
- * slides to the origin and its objects are started. Nothing here starts the chain, so StartLogo
- * must be called from elsewhere.
+ * slides to the origin and its objects are started. Start begins the chain through StartLogo.
  */
 using UnityEngine;
 
@@ -10,6 +9,7 @@ public class Logo : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		StartLogo();
 	}
 	public void StartLogo(){
         iTween.ScaleTo(GameObject.Find("Kids"), iTween.Hash("x", 1f, "y", 1f, "time", 0.5f, "easetype", iTween.EaseType.easeOutElastic, "oncomplete", "ScaleFun", "oncompletetarget", gameObject));

@@ -1,0 +1,10 @@
+public enum AccountName
+{
+	JalvaNex,
+	DorralorStudio,
+	BrameFen,
+	TalriZa,
+	BrataLio,
+	SelvaLin,
+	RenbeBex
+}

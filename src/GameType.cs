@@ -1,0 +1,5 @@
+public enum GameType
+{
+	Game2D,
+	Game3D
+}
