@@ -40,7 +40,7 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToList()) Gone(o);
 			objects.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
 			Keys.Clear(); Levels.Clear(); Urls.Clear(); Errors.Clear();
-			frame = 0; held = null; level = null; Quit = false; LayOut = null; Pointer = Vector3.zero;
+			frame = 0; held = null; level = null; Quit = Trace = false; LayOut = null; Pointer = Vector3.zero;
 		}
 
 		public static void Run(float seconds) { Frame((int)Math.Round(seconds / DeltaTime)); }
