@@ -1,6 +1,7 @@
 // STAND-IN for the iTween tween library, not iTween: MoveTo, ScaleTo, RotateTo, Stop and Hash as
 // the scripts call them, written for this repository. Keys are read without regard to case; a
-// running tween is an iTween component on its object, and a new tween of the same kind replaces it.
+// running tween is an iTween component on its object, and a new tween of the same kind replaces it
+// (the same tween asked for again while it runs is dropped).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -34,10 +35,18 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
+		foreach (iTween t in target.GetComponents<iTween>()) if (t.kind == kind && !t.done && Same(t.args, args)) return;
 		foreach (iTween t in target.GetComponents<iTween>()) if (t.kind == kind) t.End();
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.args = args;
+	}
+
+	static bool Same(Hashtable a, Hashtable b)
+	{
+		if (a.Count != b.Count) return false;
+		foreach (DictionaryEntry e in a) if (!b.ContainsKey(e.Key) || !object.Equals(e.Value, b[e.Key])) return false;
+		return true;
 	}
 
 	static float Number(object value) { return Convert.ToSingle(value); }
