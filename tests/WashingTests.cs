@@ -36,17 +36,23 @@ public class WashingTests
 		Host.Run(1);
 		Host.Tap(GameObject.Find("Board"));
 		Host.Run(0.5f);
-		Host.Tap(GameObject.Find("WaterBtn"));
-		Host.Run(1.5f);
-		DragTo("Shower", "PShower");
-		Assert.True(Enabled("SpongeBtn"));
-		Host.Tap(GameObject.Find("SpongeBtn"));
-		Host.Run(1.5f);
+		Shower("SpongeBtn");
 		Host.Press(GameObject.Find("Sponge"));
 		Host.Pointer = new Vector3(-3, 3, 0);
 		Host.Frame();
 		Assert.True(Playing("RubSound"));
 		Host.Run(3);
+	}
+
+	// WaterBtn brings the Shower; onto PShower it enables the next button, which is tapped.
+	static void Shower(string enables)
+	{
+		Host.Tap(GameObject.Find("WaterBtn"));
+		Host.Run(1.5f);
+		DragTo("Shower", "PShower");
+		Assert.True(Enabled(enables));
+		Host.Tap(GameObject.Find(enables));
+		Host.Run(1.5f);
 	}
 
 	static bool Playing(string sound) { return GameObject.Find(sound).GetComponent<AudioSource>().isPlaying; }
@@ -61,12 +67,7 @@ public class WashingTests
 		Assert.False(Playing("RubSound"));
 		Assert.Equal(0, Alpha("Drop") + Alpha("Dirt0"));
 		Host.Release();
-		Host.Tap(GameObject.Find("WaterBtn"));
-		Host.Run(1.5f);
-		DragTo("Shower", "PShower");
-		Assert.True(Enabled("CleanerBtn"));
-		Host.Tap(GameObject.Find("CleanerBtn"));
-		Host.Run(1.5f);
+		Shower("CleanerBtn");
 		DragTo("Cleaner", "PCleaner");
 		Host.Run(2.5f);
 		Assert.Equal(3.83f, GameObject.Find("NextBtn").transform.localPosition.x, 2);
