@@ -91,8 +91,10 @@ public class TyresObj : MonoBehaviour {
 		GameObject.Find ("FinalParticles").transform.GetChild (Random.Range (0, 3)).gameObject.GetComponent<ParticleSystem> ().Play ();
 		GameObject.Find ("ParSound").GetComponent<AudioSource> ().Play ();
 		GameObject.Find ("TaskSounds").transform.GetChild (Random.Range (0, 4)).gameObject.GetComponent<AudioSource> ().Play ();
-		GameObject.Find ("tyre1").SetActive (false);
-		GameObject.Find ("tyre2").SetActive (false);
+		if (GameObject.Find ("tyre1") != null) {
+			GameObject.Find ("tyre1").SetActive (false);
+			GameObject.Find ("tyre2").SetActive (false);
+		}
 		Tyres_Reset ();
 		GameObject.Find ("Tyres").transform.GetChild (i -1).gameObject.SetActive (true);
 		GameManager.Instance.Tyre = i-1;

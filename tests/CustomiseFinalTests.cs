@@ -45,8 +45,8 @@ public class CustomiseFinalTests
 	}
 
 	// The car arrives showing the earlier choices; Board raises the bar; its first button shows
-	// child 0 of the scene's part; NextBtn slides in and asks for the next level.
-	static void Choose<T>(string level, int groups, string bar, string message, string next, Action more = null) where T : MonoBehaviour
+	// child 0 of the scene's part (then `picked` runs); NextBtn slides in and asks for the next level.
+	static void Choose<T>(string level, int groups, string bar, string message, string next, Action more = null, Action picked = null) where T : MonoBehaviour
 	{
 		Scene.Open(level, () => { Lay<T>(groups, bar, message); more?.Invoke(); });
 		Stored();
@@ -58,6 +58,7 @@ public class CustomiseFinalTests
 		Host.Tap(GameObject.Find(bar + "1"));
 		Assert.True(Shown(Parts[groups - 1] + "0"));
 		Assert.False(Shown(Parts[groups - 1] + "1"));
+		picked?.Invoke();
 		Host.Run(2);
 		Assert.Equal(3.83f, GameObject.Find("NextBtn").transform.localPosition.x, 2);
 		Host.Tap(GameObject.Find("NextBtn"));
@@ -107,8 +108,10 @@ public class CustomiseFinalTests
 	public void TyresHideTheOldOnes()
 	{
 		GameObject[] old = null;
-		Choose<TyresObj>("12Tyres", 5, "TyresBar", "StickersClick", "13Bumpers", () => old = new[] { Make("tyre1"), Make("tyre2") });
-		Assert.Equal(0, GameManager.Instance.Tyre);
+		// A second tyre, tapped while the bar drops away, takes the place of the first.
+		Choose<TyresObj>("12Tyres", 5, "TyresBar", "StickersClick", "13Bumpers", () => old = new[] { Make("tyre1"), Make("tyre2") },
+			() => { Host.Tap(GameObject.Find("TyresBar2")); Assert.True(Shown("Tyres1") && !Shown("Tyres0")); });
+		Assert.Equal(1, GameManager.Instance.Tyre);
 		Assert.All(old, o => Assert.False(o.activeSelf));
 	}
 
