@@ -1,4 +1,4 @@
-// Jobs 13 to 18: the customising scenes and the final show, played as a player would.
+// The customising scenes and the final show, played as a player would.
 using System;
 using System.Linq;
 using UnityEngine;

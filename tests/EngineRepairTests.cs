@@ -1,4 +1,4 @@
-// Job 9: engine repair, EngineRepairObj with its tools T0..T7 (Drag[0..7]) and EngingeRapairingDrag.
+// Engine repair: EngineRepairObj with its tools T0..T7 (Drag[0..7]) and EngingeRapairingDrag.
 using System.Linq;
 using UnityEngine;
 using Xunit;

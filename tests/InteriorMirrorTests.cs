@@ -1,4 +1,4 @@
-// Jobs 10 and 11: the interior repair (InteriorRepairObj, InteriorDrag) and the mirror repair
+// The interior repair (InteriorRepairObj, InteriorDrag) and the mirror repair
 // (MirrorObj, MirrorDrag), each played through from the car driving in to the next level.
 using UnityEngine;
 using Xunit;

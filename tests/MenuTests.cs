@@ -1,4 +1,4 @@
-// Jobs 1 to 7: scene 0 as the start example lays it out, the loading screen and the car choice.
+// Scene 0 as the start example lays it out, the loading screen and the car choice.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 12, tyre repair: board → pliers pull the nail → patch → heater gun fades the puncture → Next.
+// Tyre repair: board → pliers pull the nail → patch → heater gun fades the puncture → Next.
 using UnityEngine;
 using Xunit;
 using static MainMenuScene;

@@ -1,4 +1,4 @@
-// Job 8, level 3Washing: SaloonObj, SaloonDrag and spongeDetect from the car's arrival to Next.
+// Washing, level 3Washing: SaloonObj, SaloonDrag and spongeDetect from the car's arrival to Next.
 using UnityEngine;
 using Xunit;
 using static MainMenuScene;

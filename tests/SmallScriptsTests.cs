@@ -1,11 +1,11 @@
-// Jobs 19 to 23: item to its shadow, rotate by dragging, cracks, effects, sound helpers.
+// The small scripts: item to its shadow, rotate by dragging, cracks, effects, sound helpers.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static MainMenuScene;
 
-public class RemainingJobsTests
+public class SmallScriptsTests
 {
 	static void Near(float want, float got, float by = 0.03f) { Assert.InRange(got, want - by, want + by); }
 	static float Alpha(GameObject o) { return o.GetComponent<tk2dSprite>().color.a; }
