@@ -102,7 +102,7 @@ public class BumperObj : MonoBehaviour {
 	/// <summary>
 	/// Hides every bumper so that only the one chosen next stays visible.
 	/// </summary>
-	void Tyres_Reset(){
+	void Bumpers_Reset(){
 		for(int i=0;i<(GameObject.Find ("Bumpers").transform.childCount);i++){
 			GameObject.Find("Bumpers").transform.GetChild(i).gameObject.SetActive(false);
 		}
@@ -114,7 +114,7 @@ public class BumperObj : MonoBehaviour {
 		GameObject.Find ("FinalParticles").transform.GetChild(Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find ("ParSound").GetComponent<AudioSource>().Play();
 		GameObject.Find ("TaskSounds").transform.GetChild(Random.Range(0,4)).gameObject.GetComponent<AudioSource>().Play();
-		Tyres_Reset();
+		Bumpers_Reset();
 		GameObject.Find ("Bumpers").transform.GetChild(i-1).gameObject.SetActive(true);
 		GameManager.Instance.Bumper = i-1;
 		// Lowers the bar again and sets next so that Update brings in the next button.

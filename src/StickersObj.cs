@@ -102,7 +102,7 @@ public class StickersObj : MonoBehaviour {
 		}
 	}
 	//=======================================
-	void TopLight_Reset()
+	void Stickers_Reset()
 	{
 		for(int i=0;i<GameObject.Find("Stickers").transform.childCount;i++)
 		{
@@ -117,7 +117,7 @@ public class StickersObj : MonoBehaviour {
 		GameObject.Find("TaskSounds").transform.GetChild(UnityEngine.Random.Range(0,4)).gameObject.GetComponent<AudioSource>().Play();
 
 
-		TopLight_Reset();
+		Stickers_Reset();
 		GameObject.Find("Stickers").transform.GetChild(i-1).gameObject.SetActive(true);
 		GameManager.Instance.Sticker=i-1;
 
