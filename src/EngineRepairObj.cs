@@ -116,9 +116,9 @@ public class EngineRepairObj : MonoBehaviour {
 		Adding ();
 	}
 	public void Battery_Clip(){
-		StartCoroutine (batterClip());
+		StartCoroutine (batteryClip());
 	}
-	IEnumerator batterClip(){
+	IEnumerator batteryClip(){
 		yield return new WaitForSeconds (0.001f);
 		iTween.MoveTo (GameObject.Find ("BatteryClip"), iTween.Hash ("y", 0f, "speed", 3f, "Delay", 0.0f, "islocal", true, "easetype", iTween.EaseType.spring));
 		yield return new WaitForSeconds (1.5f);
@@ -225,9 +225,9 @@ public class EngineRepairObj : MonoBehaviour {
 	public void WiresBComp(GameObject obj){
 		obj2 = obj;
 		obj2.transform.GetChild (0).gameObject.SetActive (true);
-		StartCoroutine (WiresrBWait());
+		StartCoroutine (WiresBWait());
 	}
-	IEnumerator WiresrBWait(){
+	IEnumerator WiresBWait(){
 		yield return new WaitForSeconds (0.2f);
 		iTween.MoveTo (GameObject.Find("ButtonsFilling"), iTween.Hash ("x", 6.33f, "speed", 3f, "Delay", 0.2f,"islocal",true,"easetype",iTween.EaseType.spring,"oncomplete","","oncompletetarget",gameObject));
 		next = true;
