@@ -125,17 +125,13 @@ public class TsAdsManager : MonoBehaviour
 	//------------For Unity Ads---------------//
 	public void InitializeUnityAds ()
 	{
-		string UnityAdID = null;		
-		UnityAdID = AndroidUnityIDLoc;
 		if (Advertisement.isSupported) {
-			Advertisement.Initialize (UnityAdID);
+			Advertisement.Initialize (AndroidUnityIDLoc);
 		}
 	}
 
 	public static void ShowUnityAd ()
 	{
-		string UnityAdID = null;		
-		UnityAdID = AndroidUnityIDLoc;
 		if (Advertisement.IsReady ()) {
 			Advertisement.Show ();
 		} else {
