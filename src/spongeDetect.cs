@@ -19,10 +19,6 @@ public class spongeDetect : MonoBehaviour
 
 {//Start is called on the frame when a script is enabled just before
  //any of the Update methods is called the first time.
-    public spongeDetect()
-    {
-
-    }
     /// <summary>
     /// Start and Update do nothing; all the work happens in OnTriggerStay.
     /// </summary>
