@@ -37,13 +37,6 @@ public class SlideEffect : MonoBehaviour
     {
         isSlideEffectDone = true;
     }
-	~SlideEffect()
-	{
-		angle = 0;
-		speed = 0;
-		time = 0;
-		axis = null;
-	}
     void Update()
     {
        
