@@ -37,7 +37,7 @@ public class FrontsLightObj : MonoBehaviour
 		GameObject.Find("FinalParticles").transform.GetChild(UnityEngine.Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
 		GameObject.Find("CarSound").GetComponent<AudioSource>().Stop();
-		(GameObject.Find("Indicators").transform.GetChild(0).gameObject).SetActive(true);
+		GameObject.Find("Indicators").transform.GetChild(0).gameObject.SetActive(true);
 		Board.GetComponent<tk2dButton>().enabled =true;
 	}
 
@@ -76,7 +76,7 @@ public class FrontsLightObj : MonoBehaviour
 
 		GameObject.Find("FinalParticles").transform.GetChild(UnityEngine.Random.Range(0,3)).gameObject.GetComponent<ParticleSystem>().Play();
 		GameObject.Find("ParSound").GetComponent<AudioSource>().Play();
-		(GameObject.Find("Indicators").transform.GetChild(0).gameObject).SetActive(false);
+		GameObject.Find("Indicators").transform.GetChild(0).gameObject.SetActive(false);
 		Board.GetComponent<tk2dButton>().enabled =false;
 		Board.GetComponent<BoxCollider>().enabled =false;
 

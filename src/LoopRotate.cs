@@ -4,7 +4,7 @@ public class LoopRotate : MonoBehaviour {
     void Start()
     {
         gameObject.transform.Rotate(new Vector3(0f,0f,0f));
-        iTween.RotateTo(gameObject, iTween.Hash("z", -(1080f), "loopType", iTween.LoopType.loop, "speed",45f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(gameObject, iTween.Hash("z", -1080f, "loopType", iTween.LoopType.loop, "speed",45f, "easeType", iTween.EaseType.linear));
     }
 	// Update is called once per frame
 	void Update () {
